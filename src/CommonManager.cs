@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 
 //持有 一个委托
-public delegate void onEventListener<T>(T t);
 /// <summary>
 /// Keeps one multicast delegate per key. Adding combines into it and removing detaches one
 /// subscription.
@@ -105,6 +104,13 @@ public class EventListenerCenter<TKeyType,TDelegateArgsType>
 }
 
 
+
+/// <summary>
+/// The base class of every event message.
+/// </summary>
+public class GameEventMessage
+{
+}
 
 public class GameLogicEventListener:EventListenerCenter<GameLogicEventType.GameEventType,GameEventMessage>
 {
@@ -312,6 +318,23 @@ public class GameListenerManager
 	/// </summary>
 	private GameListenerManager()
 	{
+	}
+
+	/// <summary>
+	/// Names of TYPE_GAMELOGIC events as the music senders use them.
+	/// </summary>
+	public enum GameListenerLogic
+	{
+		LOGIC_MUSIC_EVENT_PLAY = (int)GameLogicEventType.GameEventType.EventType_PlayBGMusic,
+		LOGIC_MUSIC_EVENT_PLAYSHORT = (int)GameLogicEventType.GameEventType.EventType_PlayBattleMusic1,
+	}
+
+	/// <summary>
+	/// Names of TYPE_UILOGIC events as the coin pickup uses them.
+	/// </summary>
+	public enum GameListenerUILogic
+	{
+		VECTOR2_UI_ADDCOINSNUMBER = (int)UILogicEventType.UIEventType.Type_AddGold,
 	}
 
 	public enum ListenerType

@@ -47,13 +47,13 @@ public class CommonUtilies
         // An empty name is ignored. A null name throws.
         if (name.Length < 1)
             return;
-        SceneManager.LoadScene(name, LoadSceneMode.Single);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(name, LoadSceneMode.Single);
     }
     public static void LoadSceneAdditive(string name)
     {
         if (name.Length < 1)
             return;
-        SceneManager.LoadScene(name, LoadSceneMode.Additive);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(name, LoadSceneMode.Additive);
     }
 
     /// <summary>

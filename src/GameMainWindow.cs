@@ -170,6 +170,7 @@ public class GameMainWindow : UIWindowBase
         if(_Mag.value)
         {
             joystick.FN_GameOver();
+            FN_GmaeOver();
         }
     }
 

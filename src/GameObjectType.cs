@@ -30,5 +30,6 @@ public enum GameObjectType
     Type_RoadblockOne,
     Type_RoadblockTwo,
     Type_Effect,
-    Type_jeepCar
+    Type_jeepCar,
+    Type_all
 } 

@@ -62,6 +62,7 @@ public class LocalDataManager : Singleton<LocalDataManager>
         LocalDataSet["CurMusicSwitch"] = Data.CurMusicSwitch;
         LocalDataSet["Suuid"] = Data.Suuid;
         JsonData OwenedData = new JsonData();
+        OwenedData.SetJsonType(JsonType.Array);
         for (int i = 0; i < Data.ownedCarList.Count; i++)
         {
             JsonData JsonIndex = new JsonData();
@@ -71,6 +72,7 @@ public class LocalDataManager : Singleton<LocalDataManager>
         LocalDataSet["ownedCarList"] = OwenedData;
 
         JsonData ShopData = new JsonData();
+        ShopData.SetJsonType(JsonType.Array);
         for (int i = 0; i < Data.ShopCarIdList.Count; i++)
         {
             JsonData JsonIndex = new JsonData();

@@ -76,7 +76,7 @@ public class RoadManager : MonoBehaviour
     {
         GameListenerManager.instance.RemoveEventListener(
               GameListenerManager.ListenerType.TYPE_GAMELOGIC,
-                (uint)(eGameLogicEvent.GameOver), FN_GameOver);
+                (int)(eGameLogicEvent.GameOver), FN_GameOver);
     }
     void FN_GameOver(GameEventMessage msg)
     {
@@ -133,7 +133,7 @@ public class RoadManager : MonoBehaviour
         //再确认是否携带金币
         if (roadMoudeQueue.Peek().transform.Find("GoldParent").childCount > 0)
         {
-            while (roadMoudeQueue.Peek().transform.Find("GoldParent/Type_GoldIcon") == null)
+            while (roadMoudeQueue.Peek().transform.Find("GoldParent/Type_GoldIcon") != null)
             {
                 //获取金币
                 GameObject tempChild = roadMoudeQueue.Peek().transform.Find("GoldParent/Type_GoldIcon").gameObject;

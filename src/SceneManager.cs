@@ -115,7 +115,7 @@ public class SceneManager : MonoBehaviour
         {
             GameListenerManager.instance.DispatchEventListener(
             GameListenerManager.ListenerType.TYPE_UILOGIC,
-            (uint)eUILogicEvent.ResetCar, null);
+            (int)eUILogicEvent.ResetCar, null);
         }
     }
    
