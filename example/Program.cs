@@ -88,6 +88,10 @@ public static class Program
             Vector3 f = car.transform.forward;
             Console.WriteLine("car at " + car.transform.position + " heading " + (Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg).ToString("0.0", CultureInfo.InvariantCulture));
         }
+        Console.WriteLine("camera at " + Camera.main.transform.position);
+        GameObject road = GameObject.Find("RoadManager");
+        if (road != null && road.transform.childCount > 0)
+            Console.WriteLine("road " + road.transform.childCount + " pieces from " + road.transform.GetChild(0).position + " to " + road.transform.GetChild(road.transform.childCount - 1).position);
         foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
             if (source.isPlaying)
                 Console.WriteLine("audio " + source.clip.name + " volume " + source.volume.ToString("0.00", CultureInfo.InvariantCulture) + (source.loop ? " loop" : ""));

@@ -369,6 +369,7 @@ public class GameShopWindow : UIWindowBase
     void FN_RestSortCarList()
     {
         DontHaveList.Clear();
+        FN_SortCarList();
         FN_UpdateUIList();
     }
     void FN_UpdateUIList()
