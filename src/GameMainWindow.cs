@@ -180,7 +180,7 @@ public class GameMainWindow : UIWindowBase
     /// <param name="msg"></param>
     private void FN_PlayStartAnimation(GameEventMessage msg)
     {
-        startFadeAway.Play();
+        startFadeAway.Play(FN_StartAnimation);
     }
 
     /// <summary>

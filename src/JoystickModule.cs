@@ -20,12 +20,12 @@ public class JoystickModule
         onMove = new EventListener();
         _joystick = joystick;
         _joystick.GetChild("wheel").asLoader.url = "ui://GameMainPanel/" + ConfigMgr.GetInstance().Racing_vehicle.configs[carId].steering_wheel;
-        _joystick.onTouchBegin.Add(OnTouchBegin);
-        _joystick.onTouchMove.Add(OnTouchMove);
-        _joystick.onTouchEnd.Add(OnTouchEnd);
+        _joystick.onTouchBegin.Add(FN_OnTouchBegin);
+        _joystick.onTouchMove.Add(FN_OnTouchMove);
+        _joystick.onTouchEnd.Add(FN_OnTouchEnd);
     }
 
-    private void OnTouchBegin(EventContext context)
+    private void FN_OnTouchBegin(EventContext context)
     {
         if (_gameOver)
             return;
@@ -33,7 +33,7 @@ public class JoystickModule
         _startPos = context.inputEvent.position;
     }
 
-    private void OnTouchMove(EventContext context)
+    private void FN_OnTouchMove(EventContext context)
     {
         if (!_touching)
             return;
@@ -43,7 +43,7 @@ public class JoystickModule
         onMove.Call(degree);
     }
 
-    private void OnTouchEnd()
+    private void FN_OnTouchEnd()
     {
         _touching = false;
     }
@@ -54,6 +54,6 @@ public class JoystickModule
     public void FN_GameOver()
     {
         _gameOver = true;
-        OnTouchEnd();
+        FN_OnTouchEnd();
     }
 }

@@ -41,6 +41,7 @@ public class JobTests
         int mileage = int.Parse(run.Text("tfd_showMileage"));
         Assert.InRange(mileage, 80, 100);
         Assert.Contains("Adjust: track event mile50", run.Output);
+        Assert.Contains("img_start [GImage] hidden", run.Show());
         Assert.Contains("camera at (0.0, 8.0, " + (run.CarZ() - 12).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + ")", run.Show());
         Assert.Contains("road 9 pieces from (0.0, 0.0, 140.0) to (0.0, 0.0, 300.0)", run.Show());
     }

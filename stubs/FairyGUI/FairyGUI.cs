@@ -118,6 +118,7 @@ namespace FairyGUI
         public GGroup group;
         internal GComponent m_Parent;
         internal GObject m_RelationTarget;
+        internal List<GObject> m_SizeFollowers = new List<GObject>();
 
         public EventListener onClick = new EventListener();
         public EventListener onTouchBegin = new EventListener();
@@ -134,10 +135,14 @@ namespace FairyGUI
             set { x = value.x; y = value.y; }
         }
 
+        /// <summary>Objects related to this one by size change by as much.</summary>
         public void SetSize(float w, float h)
         {
+            float dw = w - width, dh = h - height;
             width = w;
             height = h;
+            foreach (GObject follower in m_SizeFollowers.ToArray())
+                follower.SetSize(follower.width + dw, follower.height + dh);
         }
 
         public void SetScale(float sx, float sy)
@@ -147,7 +152,11 @@ namespace FairyGUI
         }
 
         /// <summary>The object follows the target's size.</summary>
-        public void AddRelation(GObject target, RelationType relationType) { m_RelationTarget = target; }
+        public void AddRelation(GObject target, RelationType relationType)
+        {
+            m_RelationTarget = target;
+            target.m_SizeFollowers.Add(this);
+        }
 
         public GComponent asCom { get { return this as GComponent; } }
         public GButton asButton { get { return this as GButton; } }
@@ -187,6 +196,8 @@ namespace FairyGUI
             if (isDisposed)
                 return;
             isDisposed = true;
+            if (m_RelationTarget != null)
+                m_RelationTarget.m_SizeFollowers.Remove(this);
             if (m_Parent != null)
                 m_Parent.RemoveChild(this);
         }
@@ -221,13 +232,45 @@ namespace FairyGUI
         public int pageCount = 2;
     }
 
+    public delegate void PlayCompleteCallback();
+
+    /// <summary>Plays for its duration in game time, then calls back; one with no duration plays
+    /// until it is stopped.</summary>
     public class Transition
     {
         public string name;
+        internal float m_Duration;
+        float m_Elapsed;
+        PlayCompleteCallback m_OnComplete;
+
         public bool playing { get; private set; }
 
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { Play(null); }
+
+        public void Play(PlayCompleteCallback onComplete)
+        {
+            playing = true;
+            m_Elapsed = 0;
+            m_OnComplete = onComplete;
+            if (!StageEngine.s_Transitions.Contains(this))
+                StageEngine.s_Transitions.Add(this);
+        }
+
+        public void Stop()
+        {
+            playing = false;
+            StageEngine.s_Transitions.Remove(this);
+        }
+
+        internal void Tick(float dt)
+        {
+            m_Elapsed += dt;
+            if (m_Duration <= 0 || m_Elapsed < m_Duration)
+                return;
+            Stop();
+            if (m_OnComplete != null)
+                m_OnComplete();
+        }
     }
 
     public class GComponent : GObject
@@ -479,16 +522,20 @@ namespace FairyGUI
         protected virtual void DoHideAnimation() { HideImmediately(); }
     }
 
-    /// <summary>The engine object that ticks the showing windows and the tweens once a frame.</summary>
+    /// <summary>The engine object that ticks the showing windows, the transitions and the tweens
+    /// once a frame.</summary>
     public class StageEngine : MonoBehaviour
     {
         internal static List<GTweener> s_Tweeners = new List<GTweener>();
+        internal static List<Transition> s_Transitions = new List<Transition>();
 
         void Update()
         {
             foreach (GObject child in GRoot.inst.m_Children.ToArray())
                 if (child is Window && ((Window)child).isShowing)
                     ((Window)child).Update();
+            foreach (Transition transition in s_Transitions.ToArray())
+                transition.Tick(Time.deltaTime);
             foreach (GTweener tweener in s_Tweeners.ToArray())
                 if (tweener.Tick(Time.deltaTime))
                     s_Tweeners.Remove(tweener);

@@ -4,8 +4,8 @@
 // A component's children are <component>, <button mode="Check|Radio" selected>, <text text>,
 // <image>, <loader>, <list>, <group> and <graph> elements (name, x, y, width, height, visible,
 // group); an element with src="Package/Component" is a copy of that package's component. A
-// component's <controller name pages> and <transition name> elements are its controllers and
-// transitions.
+// component's <controller name pages> and <transition name duration> elements are its controllers
+// and transitions (one with no duration plays until it is stopped).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -106,6 +106,7 @@ namespace FairyGUI
                 {
                     Transition t = new Transition();
                     t.name = (string)child.Attribute("name");
+                    t.m_Duration = child.Attribute("duration") != null ? Number((string)child.Attribute("duration")) : 0f;
                     com.m_Transitions.Add(t);
                 }
                 else

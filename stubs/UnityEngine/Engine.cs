@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static float s_DeltaTime;
         internal static bool s_InFixedStep;
         internal static int s_FrameCount;
+        internal static float s_RealTime;
 
         /// <summary>Scaled game time; inside FixedUpdate, the fixed steps' time.</summary>
         public static float time { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
@@ -26,6 +27,7 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount { get { return s_FrameCount; } }
+        public static float realtimeSinceStartup { get { return s_RealTime; } }
     }
 
     public enum KeyCode
@@ -178,7 +180,7 @@ namespace UnityEngine
     }
 
     /// <summary>Keeps what is set on it; Play starts it, and it plays until Stop or, when it
-    /// doesn't loop, until its clip's length has passed.</summary>
+    /// doesn't loop, until its clip's length has passed in real time.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -194,13 +196,13 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return m_Playing && (loop || clip == null || Time.s_Time - m_StartedAt < clip.length); }
+            get { return m_Playing && (loop || clip == null || Time.realtimeSinceStartup - m_StartedAt < clip.length); }
         }
 
         public void Play()
         {
             m_Playing = true;
-            m_StartedAt = Time.s_Time;
+            m_StartedAt = Time.realtimeSinceStartup;
         }
 
         public void Stop() { m_Playing = false; }

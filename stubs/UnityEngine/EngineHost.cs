@@ -50,6 +50,8 @@ namespace UnityEngine
             float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
             float scaled = dt * Time.timeScale;
             Time.s_Time += scaled;
+            Time.s_DeltaTime = scaled;
+            Time.s_RealTime += dt;
             Time.s_FrameCount++;
             RunStarts();
             s_FixedAccumulator += scaled;
@@ -62,7 +64,6 @@ namespace UnityEngine
                 Physics.Step(Time.fixedDeltaTime);
                 Time.s_InFixedStep = false;
             }
-            Time.s_DeltaTime = scaled;
             Send("Update");
             RunCoroutines();
             Send("LateUpdate");
