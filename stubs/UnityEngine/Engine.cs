@@ -231,7 +231,7 @@ namespace UnityEngine.SceneManagement
         {
             Debug.Log("LoadScene " + sceneName + " " + mode);
             if (mode == LoadSceneMode.Single)
-                EngineHost.UnloadScene();
+                EngineHost.DestroyRoots(true);
         }
     }
 }

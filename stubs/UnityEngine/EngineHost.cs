@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         internal static List<Coroutine> s_Coroutines = new List<Coroutine>();
         static List<KeyValuePair<Object, float>> s_PendingDestroys = new List<KeyValuePair<Object, float>>();
-        static Dictionary<string, MethodInfo> s_Messages = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> s_Messages = new Dictionary<(Type, string), MethodInfo>();
         static float s_FixedAccumulator;
 
         /// <summary>Runs n frames of 1/targetFrameRate seconds each (1/60 while it is unset).</summary>
@@ -40,9 +40,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in s_Behaviours.ToArray())
                 if (b.IsAlive && b.m_Awoken)
                     SendTo(b, "OnApplicationQuit");
-            foreach (GameObject go in s_Objects.ToArray())
-                if (go.IsAlive && go.transform.m_Parent == null)
-                    DestroyNow(go);
+            DestroyRoots(false);
         }
 
         static void Frame()
@@ -121,7 +119,7 @@ namespace UnityEngine
 
         static MethodInfo FindMessage(Type type, string message, int argCount)
         {
-            string key = type.FullName + ":" + message;
+            (Type, string) key = (type, message);
             MethodInfo found;
             if (s_Messages.TryGetValue(key, out found))
                 return found;
@@ -237,12 +235,12 @@ namespace UnityEngine
             s_Behaviours.Remove(b);
         }
 
-        /// <summary>SceneManager.LoadScene(Single): every object that DontDestroyOnLoad did not
-        /// keep is unloaded.</summary>
-        internal static void UnloadScene()
+        /// <summary>Destroys every root object with its children; SceneManager.LoadScene(Single)
+        /// keeps those that DontDestroyOnLoad marked.</summary>
+        internal static void DestroyRoots(bool keepDontDestroy)
         {
             foreach (GameObject go in s_Objects.ToArray())
-                if (go.IsAlive && go.transform.m_Parent == null && !go.m_DontDestroy)
+                if (go.IsAlive && go.transform.m_Parent == null && !(keepDontDestroy && go.m_DontDestroy))
                     DestroyNow(go);
         }
     }

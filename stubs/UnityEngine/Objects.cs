@@ -358,6 +358,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Links a child as it is built (prefab reading, cloning): its local position
+        /// and rotation stay, and it gets no messages here.</summary>
+        internal void AttachChild(Transform child)
+        {
+            child.m_Parent = this;
+            m_Children.Add(child);
+        }
+
         public Transform root
         {
             get
@@ -470,9 +478,7 @@ namespace UnityEngine
             {
                 if (!child.IsAlive)
                     continue;
-                GameObject cg = CopyTree(child.gameObject, map, pairs);
-                cg.transform.m_Parent = go.transform;
-                go.transform.m_Children.Add(cg.transform);
+                go.transform.AttachChild(CopyTree(child.gameObject, map, pairs).transform);
             }
             return go;
         }

@@ -70,22 +70,29 @@ namespace UnityEngine
                         colliders.Add((Collider)c);
                 }
             }
-            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-            foreach (Collider a in colliders)
+            int n = colliders.Count;
+            Rigidbody[] bodies = new Rigidbody[n];
+            Vector3[] mins = new Vector3[n];
+            Vector3[] maxs = new Vector3[n];
+            for (int i = 0; i < n; i++)
             {
-                if (a.attachedRigidbody == null)
+                bodies[i] = colliders[i].attachedRigidbody;
+                colliders[i].GetBounds(out mins[i], out maxs[i]);
+            }
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < n; i++)
+            {
+                if (bodies[i] == null)
                     continue;
-                Vector3 aMin, aMax;
-                a.GetBounds(out aMin, out aMax);
-                foreach (Collider b in colliders)
+                for (int j = 0; j < n; j++)
                 {
-                    if (a == b || !(a.isTrigger || b.isTrigger) || b.attachedRigidbody == a.attachedRigidbody)
+                    Collider a = colliders[i], b = colliders[j];
+                    if (i == j || !(a.isTrigger || b.isTrigger) || bodies[j] == bodies[i])
                         continue;
-                    if (b.attachedRigidbody != null && now.Contains((b, a)))
+                    if (bodies[j] != null && now.Contains((b, a)))
                         continue;
-                    Vector3 bMin, bMax;
-                    b.GetBounds(out bMin, out bMax);
-                    if (aMin.x <= bMax.x && aMax.x >= bMin.x && aMin.y <= bMax.y && aMax.y >= bMin.y && aMin.z <= bMax.z && aMax.z >= bMin.z)
+                    if (mins[i].x <= maxs[j].x && maxs[i].x >= mins[j].x && mins[i].y <= maxs[j].y && maxs[i].y >= mins[j].y
+                        && mins[i].z <= maxs[j].z && maxs[i].z >= mins[j].z)
                         now.Add((a, b));
                 }
             }
