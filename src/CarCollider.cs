@@ -49,11 +49,12 @@ public class CarCollider : MonoBehaviour
     }
 
     /// <summary>
-    /// This returns true when the hit ends the run, which happens whenever hP is 1 or less.
+    /// Each hit takes one hP. This returns true when the hit ends the run, which happens whenever
+    /// hP was 1 or less.
     /// </summary>
     public bool FN_GetDamage()
     {
-        if (hP - 1 <= 0)
+        if (--hP <= 0)
         {
             FN_GameOver();
             return true;

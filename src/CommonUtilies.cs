@@ -326,13 +326,17 @@ public class CommonUtilies
         string[] Day_tate2 = _time1.Split(' ');
 
         // This takes the second-to-last character, the "P" of "PM". A PM hour gets 12 added, so 1
-        // becomes 13.
+        // becomes 13 and 12 (noon) stays 12; 12 AM (midnight) becomes 0.
         string AM = _time1.Substring(_time1.Length - 2, 1);
         if (AM == "P")      //      判断下午
         {
-            int tm = int.Parse(Day_tate1[0]);
+            int tm = int.Parse(Day_tate1[0]) % 12;
             tm += 12;
             Day_tate1[0] = tm.ToString();
+        }
+        else if (AM == "A" && Day_tate1[0] == "12")
+        {
+            Day_tate1[0] = "0";
         }
 
         // Type 0 gives " M-d  H:mm", Type 1 gives "yyyy-M-d", and any other type returns null.

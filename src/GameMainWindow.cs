@@ -30,6 +30,7 @@ public class GameMainWindow : UIWindowBase
     private Controller Operation;
     private bool IsSupend;
     bool direction;
+    bool leftHeld, rightHeld;
 
     /// <summary>
     /// Both messages are reused for every dispatch, so a listener that keeps a reference sees later
@@ -260,7 +261,7 @@ public class GameMainWindow : UIWindowBase
     private void FN_touch_LeftCallBack(bool isLeft)
     {
         // value1 means steer left and value2 steer right; pressing one side sets only that flag,
-        // and releasing either clears both, so the last release stops steering.
+        // and releasing it hands the steering back to the other side if that is still held.
         if(isLeft)
         {
             msg2.value1 = isLeft;
@@ -269,8 +270,9 @@ public class GameMainWindow : UIWindowBase
         else
         {
             msg2.value1 = isLeft;
-            msg2.value2 = isLeft;
+            msg2.value2 = rightHeld;
         }
+        leftHeld = isLeft;
         FN_SenCar();
     }
 
@@ -283,9 +285,10 @@ public class GameMainWindow : UIWindowBase
         }
         else
         {
-            msg2.value1 = isRight;
+            msg2.value1 = leftHeld;
             msg2.value2 = isRight;
         }
+        rightHeld = isRight;
         FN_SenCar();
     }
     private void FN_SenCar()

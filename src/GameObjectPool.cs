@@ -47,11 +47,6 @@ public class GameObjectPool : MonoBehaviour
         pool = new Dictionary<GameObjectType, Queue<GameObject>>();
     }
 
-    void Start()
-    {
-        pool.Clear();
-    }
-
     /// <summary>
     /// 初始化方法
     /// </summary>

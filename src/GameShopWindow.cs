@@ -204,7 +204,7 @@ public class GameShopWindow : UIWindowBase
                 // Scale falls linearly from 1.0 at the centre to 0.9 one item width away. For
                 // example, half a width off gives 1 - 0.5 * 0.1 = 0.95. Beyond one width it jumps
                 // to 0.6.
-                float ss = 1 - (1 - dist / obj.width) * 0.1f;
+                float ss = 1 - dist / obj.width * 0.1f;
                 obj.SetScale(ss, ss);
             }
         }

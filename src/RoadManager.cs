@@ -142,6 +142,13 @@ public class RoadManager : MonoBehaviour
                 goldQueue.Remove(tempChild);
             }
         }
+        //障碍回收
+        Transform block;
+        while ((block = roadMoudeQueue.Peek().transform.Find("RoadParent/Type_Roadblock")) != null)
+        {
+            GameObjectPool.GameObjectPoolInstance.FN_Return(block.gameObject);
+            goldQueue.Remove(block.gameObject);
+        }
         //回收
         GameObjectPool.GameObjectPoolInstance.FN_Return(roadMoudeQueue.Dequeue());
     }

@@ -168,6 +168,7 @@ public class JobTests
         run.Play("frames 60;tap btn_skin;scroll Carlist 2;tap btn_buy;show;tap btn_ok;tap btn_ads;tap btn_ads;show;"
             + "tap btn_buy;show;tap btn_s;show;scroll Carlist -1;tap btn_start;frames 10;show");
         Assert.Equal("Coupe", run.Text("n31", 0));
+        Assert.DoesNotContain("com_carParent [GComponent] scale", run.Show(0));
         Assert.Equal("Not enough coins. Watch a video for coins?", run.Text("showDescribe", 0));
         Assert.Equal("150", run.Text("n21", 1));
         Assert.Contains("btn_ads [GButton] hidden", run.Show(1));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -119,18 +120,32 @@ public class RuleTests
     }
 
     [Fact]
-    public void ARecycledPieceGivesItsCoinsBackToThePool()
+    public void ARecycledPieceGivesItsCoinsAndConesBackToThePool()
     {
         GameObjectPool.GameObjectPoolInstance.FN_OnInit();
-        Singleton<LocalDataManager>.instance.FN_GetData();
+        Singleton<LocalDataManager>.instance.FN_GetData().CurMileage = 100;
         RoadManager road = new GameObject("RoadManager").AddComponent<RoadManager>();
         road.FN_Init();
         road.FN_Rest();
         for (int i = 0; i < 20; i++)
+        {
             road.FN_DynamicCreate();
-        Assert.NotEmpty(road.goldQueue);
-        foreach (GameObject coin in road.goldQueue)
-            Assert.True(coin.activeInHierarchy);
+            foreach (GameObject item in road.goldQueue)
+                Assert.True(item.activeInHierarchy);
+        }
+        Assert.Contains(road.goldQueue, o => o.name == "Type_GoldIcon");
+        Assert.Contains(road.goldQueue, o => o.name == "Type_Roadblock");
+    }
+
+    [Fact]
+    public void EachExtraLifeTakesOneHitAndTheLastHitEndsTheRun()
+    {
+        GameObjectPool.GameObjectPoolInstance.FN_OnInit();
+        CarCollider car = new GameObject("car").AddComponent<CarCollider>();
+        car.FN_GetLife();
+        car.FN_GetLife();
+        Assert.False(car.FN_GetDamage());
+        Assert.True(car.FN_GetDamage());
     }
 
     [Fact]
@@ -174,5 +189,14 @@ public class RuleTests
         Assert.Equal(90, CommonUtilies.FN_GetConvertDateTimeInt(epoch.AddSeconds(90.9)));
         Assert.True(CommonUtilies.FN_GetConvertDateTimedifferent(CommonUtilies.FN_GetConvertDateTimeInt(DateTime.Now)));
         Assert.False(CommonUtilies.FN_GetConvertDateTimedifferent(CommonUtilies.FN_GetConvertDateTimeInt(DateTime.Now) + 100));
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+        DateTime day = start.Date.AddDays(2);
+        Func<DateTime, string> time = at => CommonUtilies.getTime(((long)(at - start).TotalMilliseconds).ToString(), 0);
+        Assert.Equal(" 1-" + day.Day + "  12:05", time(day.AddHours(12).AddMinutes(5)));
+        Assert.Equal(" 1-" + day.Day + "  0:05", time(day.AddMinutes(5)));
+        CultureInfo.CurrentCulture = culture;
     }
 }

@@ -134,8 +134,9 @@ namespace FairyGUI
             }
         }
 
-        /// <summary>What the showing windows hold: a line per object with its text, selection and
-        /// whether it is hidden, then the controllers' pages and the playing transitions.</summary>
+        /// <summary>What the showing windows hold: a line per object with its text, selection,
+        /// scale and whether it is hidden, then the controllers' pages and the playing
+        /// transitions.</summary>
         public static string Describe()
         {
             StringBuilder sb = new StringBuilder();
@@ -176,6 +177,8 @@ namespace FairyGUI
                 line += " selected";
             if (obj is GLoader)
                 line += " url=" + ((GLoader)obj).url;
+            if (obj.scaleX != 1f)
+                line += " scale=" + obj.scaleX.ToString("0.00", CultureInfo.InvariantCulture);
             if (obj is GImage && ((GImage)obj).fillAmount < 1f)
                 line += " fill=" + ((GImage)obj).fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
             sb.AppendLine(line);
