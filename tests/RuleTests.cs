@@ -184,7 +184,7 @@ public class RuleTests
     [Fact]
     public void TimeHelpersCountFromTheLocalEpoch()
     {
-        DateTime epoch = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1), TimeZoneInfo.Local);
+        DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
         Assert.Equal(epoch.AddDays(1).ToString("yyyy-MM-dd"), CommonUtilies.NormalizeTimpstamp0(86400));
         Assert.Equal(90, CommonUtilies.FN_GetConvertDateTimeInt(epoch.AddSeconds(90.9)));
         Assert.True(CommonUtilies.FN_GetConvertDateTimedifferent(CommonUtilies.FN_GetConvertDateTimeInt(DateTime.Now)));
@@ -192,9 +192,8 @@ public class RuleTests
 
         CultureInfo culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("en-US");
-        DateTime start = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
-        DateTime day = start.Date.AddDays(2);
-        Func<DateTime, string> time = at => CommonUtilies.getTime(((long)(at - start).TotalMilliseconds).ToString(), 0);
+        DateTime day = epoch.Date.AddDays(2);
+        Func<DateTime, string> time = at => CommonUtilies.getTime(((long)(at - epoch).TotalMilliseconds).ToString(), 0);
         Assert.Equal(" 1-" + day.Day + "  12:05", time(day.AddHours(12).AddMinutes(5)));
         Assert.Equal(" 1-" + day.Day + "  0:05", time(day.AddMinutes(5)));
         CultureInfo.CurrentCulture = culture;
