@@ -66,12 +66,10 @@ public class CameraController : MonoBehaviour
         // 0.0167 ≈ 3% of the remaining gap.
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
-        int value = 1;
-        
             // A t of 1 snaps to the car. The camera then steps back along world forward, so it
             // trails on world z rather than behind the car's heading.
             transform.position = Vector3.Lerp(transform.position, target.position, 1);
-            transform.position -= value * Vector3.forward* distance;
+            transform.position -= Vector3.forward* distance;
         transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
         transform.LookAt(target);
 

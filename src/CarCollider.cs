@@ -27,7 +27,7 @@ public class CarCollider : MonoBehaviour
                 string resValue = ConfigMgr.GetInstance().Racing_event.configs[Singleton<LocalDataManager>.instance.LocalDataGet.eventindex].desc;
                 var trackEvent = new AdjustEvent(resValue);
                 Adjust.trackEvent(trackEvent);
-                Singleton<LocalDataManager>.instance.LocalDataGet.eventindex = Singleton<LocalDataManager>.instance.LocalDataGet.eventindex += 1;
+                Singleton<LocalDataManager>.instance.LocalDataGet.eventindex += 1;
             }
             // mileage belongs to this car instance. CurMileage lives in the shared save data.
             mileage++;

@@ -297,7 +297,7 @@ public class CommonUtilies
     {
         DateTime time = DateTime.MinValue;
         // d is in seconds.
-        DateTime startTime =(DateTime)TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 00, 00));
+        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 00, 00));
         Debug.Log(startTime);
         time = startTime.AddSeconds(d);
         return time;
@@ -305,19 +305,18 @@ public class CommonUtilies
 
     public static string getTime(string _time,int Type)
     {
-        string temp = _time;
-        DateTime dt_1970 = (DateTime)TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        DateTime dt_1970 = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         // Appending "0000" multiplies by 10,000, which treats _time as milliseconds turned into
         // 100 ns ticks. Example: "1000" gives 10,000,000 ticks, or 1 s.
-        long ct = long.Parse(temp + "0000");
+        long ct = long.Parse(_time + "0000");
         TimeSpan toNow = new TimeSpan(ct);
         DateTime TIME = dt_1970.Add(toNow);
 
         //  -------   取出日期
-        string _days = TIME.ToShortDateString().ToString();
+        string _days = TIME.ToShortDateString();
 
         //  ------  取出时间，----带AM  PM
-        string _time1 = TIME.ToLongTimeString().ToString();
+        string _time1 = TIME.ToLongTimeString();
         //  ------  时间切割   带AM  PM
         string[] Day_tate = _days.Split('/');
         // The splits rely on the current culture writing dates as month/day/year and times as
@@ -359,7 +358,7 @@ public class CommonUtilies
     public static int FN_GetConvertDateTimeInt(System.DateTime time)
     {
         double intResult = 0;
-        DateTime startTime = (DateTime)TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         intResult = (time - startTime).TotalSeconds;
         // Seconds since the local epoch. The int cast drops the fraction.
         return (int)intResult;
@@ -368,7 +367,7 @@ public class CommonUtilies
     public static bool FN_GetConvertDateTimedifferent(int timestamp)
     {
         double intResult = 0;
-        DateTime startTime = (DateTime)TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         intResult = (System.DateTime.Now - startTime).TotalSeconds;
         // True once the current time has reached timestamp. Equal counts as reached.
         return ((int)intResult - timestamp) >= 0 ? true : false;

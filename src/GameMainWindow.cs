@@ -39,7 +39,7 @@ public class GameMainWindow : UIWindowBase
     private GameLogicFloatEventMessage msg = new GameLogicFloatEventMessage();
     private GameLogicTwoBoolEventMessage msg2 = new GameLogicTwoBoolEventMessage();
 
-    public GameMainWindow() : base(global::WindowInfo.GameMainWindowInfo)
+    public GameMainWindow() : base(WindowInfo.GameMainWindowInfo)
     {
     }
 
@@ -145,7 +145,6 @@ public class GameMainWindow : UIWindowBase
         {
             return;
         }
-        GameLogicIntEventMessage _msg = msg as GameLogicIntEventMessage;
         GetWindowChild("com_showGold").asCom.GetChild("n21").asTextField.text = LocalDataManager.instance.LocalDataGet.CurCoins.ToString();
     }
     #endregion

@@ -41,7 +41,7 @@ public class GameOverWindow : UIWindowBase
 
     private GameLogicIntEventMessage msg = new GameLogicIntEventMessage();
 
-    public GameOverWindow() : base(global::WindowInfo.GameOverWindowInfo)
+    public GameOverWindow() : base(WindowInfo.GameOverWindowInfo)
     {
     }
 
@@ -173,7 +173,6 @@ public class GameOverWindow : UIWindowBase
         {
             return;
         }
-        GameLogicIntEventMessage _msg = msg as GameLogicIntEventMessage;
         GetWindowChild("com_showGold").asCom.GetChild("n21").asTextField.text = LocalDataManager.instance.LocalDataGet.CurCoins.ToString();
     }
 

@@ -24,7 +24,7 @@ public class GameSetWindow : UIWindowBase
     /// <summary>
     /// 构造
     /// </summary>
-    public GameSetWindow() : base(global::WindowInfo.GameSetWindowInfo)
+    public GameSetWindow() : base(WindowInfo.GameSetWindowInfo)
     {
     }
 

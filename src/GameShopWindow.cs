@@ -147,8 +147,6 @@ public class GameShopWindow : UIWindowBase
         {
             return;
         }
-        GameLogicIntEventMessage message = (GameLogicIntEventMessage)msg;
-       
         showGold.GetChild("n21").asTextField.text = LocalDataManager.instance.LocalDataGet.Coins.ToString();
     }
     private void FN_VideoEndHandler(GameEventMessage msg)
@@ -213,7 +211,7 @@ public class GameShopWindow : UIWindowBase
         int firstIndex = list_Car.GetFirstChildInView() % list_Car.numItems;
         CurCarID = FN_GetCarDataByItemID(firstIndex).id;
         tfd_ShowGold.text = FN_GetDataByCarID(CurCarID).price.ToString();
-        tfd_gold.text = FN_GetDataByCarID(CurCarID).name.ToString();
+        tfd_gold.text = FN_GetDataByCarID(CurCarID).name;
         if (CurCarID == LocalDataManager.instance.LocalDataGet.CurCarId)
         {
             FN_ChangeControlState((int)ControlState.CurCar);
