@@ -35,7 +35,7 @@ public class CameraController : MonoBehaviour
         FN_SetCameraPostion();
         // An object tagged Player must exist when Type_CameraInit fires, because FindWithTag
         // returns null and .transform is read straight away.
-        target = GameObject.FindWithTag("Player").transform;
+        target = GameObject.FindWithTag(CommonDefine.TagNames.Player).transform;
     }
     public void FN_Init()
     {

@@ -71,7 +71,7 @@ public class CarCollider : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if(other.tag == "Begin" && !IsBegin)
+        if(other.tag == CommonDefine.TagNames.Begin && !IsBegin)
         {
             IsBegin = true;
             GameListenerManager.instance.DispatchEventListener(GameListenerManager.ListenerType.TYPE_GAMELOGIC,

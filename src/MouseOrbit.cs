@@ -21,7 +21,7 @@ public class MouseOrbit : MonoBehaviour
         // CameraController uses them.
         zoomMax = ConfigMgr.GetInstance().Racing_global.configs[2].value;
         rotationX = ConfigMgr.GetInstance().Racing_global.configs[3].value;
-        target = GameObject.FindWithTag("Player");
+        target = GameObject.FindWithTag(CommonDefine.TagNames.Player);
     }
 
 
